@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MovePlayer : MonoBehaviour
+{
+    public VirtualJoystick joystick;
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Joystick axes are scaled by a fixed speed of 10 units per second.
+        Vector3 position = new Vector3(joystick.Horizontal(), joystick.Vertical(), 0);
+        Debug.LogWarning(position);
+        transform.position = transform.position + (position * 10 * Time.deltaTime);
+    }
+}
