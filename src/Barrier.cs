@@ -26,6 +26,7 @@ public class Barrier : MonoBehaviour
     void Start()
     {
         playerTransform = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
+        animator = GetComponent<Animator>();
         hp = maxHP;
         //slider
         hpBar.maxValue = maxHP;

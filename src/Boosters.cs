@@ -80,7 +80,7 @@ public class Boosters : MonoBehaviour
     {
         // GetInt returns 0 for a missing key, so a booster that was never bought falls into the
         // else branch.
-        if (PlayerPrefs.GetInt("AmmoPack") > 0)
+        if (PlayerPrefs.GetInt("BOOSTER_AmmoPack_AMOUNT") > 0)
         {
             PlayerPrefs.SetInt(boosterManager.key, 0);
 
@@ -109,11 +109,11 @@ public class Boosters : MonoBehaviour
         }
     }
     /// <summary>
-    /// Same pattern as SetAmmoPackBooster, with count key "AmmoBox" and tag 1.
+    /// Same pattern as SetAmmoPackBooster, with count key "BOOSTER_AmmoBox_AMOUNT" and tag 1.
     /// </summary>
     public void SetAmmoBoxBooster(GameObject obj)
     {
-        if (PlayerPrefs.GetInt("AmmoBox") > 0)
+        if (PlayerPrefs.GetInt("BOOSTER_AmmoBox_AMOUNT") > 0)
         {
             PlayerPrefs.SetInt(boosterManager.key, 1);
 
@@ -140,11 +140,11 @@ public class Boosters : MonoBehaviour
     }
 
     /// <summary>
-    /// Same pattern, with count key "BodyArmor" and tag 2.
+    /// Same pattern, with count key "BOOSTER_BodyArmor_AMOUNT" and tag 2.
     /// </summary>
     public void SetBodyArmorBooster(GameObject obj)
     {
-        if (PlayerPrefs.GetInt("BodyArmor") > 0)
+        if (PlayerPrefs.GetInt("BOOSTER_BodyArmor_AMOUNT") > 0)
         {
             PlayerPrefs.SetInt(boosterManager.key, 2);
 
@@ -170,11 +170,11 @@ public class Boosters : MonoBehaviour
     }
 
     /// <summary>
-    /// Same pattern, with count key "MedKit" and tag 3.
+    /// Same pattern, with count key "BOOSTER_MedKit_AMOUNT" and tag 3.
     /// </summary>
     public void SetMedKitBooster(GameObject obj)
     {
-        if (PlayerPrefs.GetInt("MedKit") > 0)
+        if (PlayerPrefs.GetInt("BOOSTER_MedKit_AMOUNT") > 0)
         {
             PlayerPrefs.SetInt(boosterManager.key, 3);
             obj.SetActive(true);
@@ -201,11 +201,11 @@ public class Boosters : MonoBehaviour
     }
 
     /// <summary>
-    /// Same pattern, with count key "IntHat" and tag 4.
+    /// Same pattern, with count key "BOOSTER_IntHat_AMOUNT" and tag 4.
     /// </summary>
     public void SetIntHatBooster(GameObject obj)
     {
-        if (PlayerPrefs.GetInt("IntHat") > 0)
+        if (PlayerPrefs.GetInt("BOOSTER_IntHat_AMOUNT") > 0)
         {
             PlayerPrefs.SetInt(boosterManager.key, 4);
 
@@ -233,11 +233,11 @@ public class Boosters : MonoBehaviour
     }
 
     /// <summary>
-    /// Same pattern, with count key "Speedboots" and tag 5.
+    /// Same pattern, with count key "BOOSTER_Speedboots_AMOUNT" and tag 5.
     /// </summary>
     public void SetSpeedboots(GameObject obj)
     {
-        if (PlayerPrefs.GetInt("Speedboots") > 0)
+        if (PlayerPrefs.GetInt("BOOSTER_Speedboots_AMOUNT") > 0)
         {
             PlayerPrefs.SetInt(boosterManager.key, 5);
             obj.SetActive(true);
@@ -264,11 +264,11 @@ public class Boosters : MonoBehaviour
     }
 
     /// <summary>
-    /// Same pattern, with count key "AtkGloves" and tag 6.
+    /// Same pattern, with count key "BOOSTER_AtkGloves_AMOUNT" and tag 6.
     /// </summary>
     public void SetAtkGloves(GameObject obj)
     {
-        if (PlayerPrefs.GetInt("AtkGloves") > 0)
+        if (PlayerPrefs.GetInt("BOOSTER_AtkGloves_AMOUNT") > 0)
         {
             PlayerPrefs.SetInt(boosterManager.key, 6);
             obj.SetActive(true);
@@ -294,11 +294,11 @@ public class Boosters : MonoBehaviour
         }
     }
     /// <summary>
-    /// Same pattern, with count key "CoinMagnet" and tag 7.
+    /// Same pattern, with count key "BOOSTER_CoinMagnet_AMOUNT" and tag 7.
     /// </summary>
     public void SetCoinMagnetBooster(GameObject obj)
     {
-        if (PlayerPrefs.GetInt("CoinMagnet") > 0)
+        if (PlayerPrefs.GetInt("BOOSTER_CoinMagnet_AMOUNT") > 0)
         {
             PlayerPrefs.SetInt(boosterManager.key, 7);
             obj.SetActive(true);
@@ -325,11 +325,11 @@ public class Boosters : MonoBehaviour
     }
 
     /// <summary>
-    /// Same pattern, with count key "IronSuit" and tag 8.
+    /// Same pattern, with count key "BOOSTER_IronSuit_AMOUNT" and tag 8.
     /// </summary>
     public void SetIronSuitBooster(GameObject obj)
     {
-        if (PlayerPrefs.GetInt("IronSuit") > 0)
+        if (PlayerPrefs.GetInt("BOOSTER_IronSuit_AMOUNT") > 0)
         {
             PlayerPrefs.SetInt(boosterManager.key, 8);
             obj.SetActive(true);
@@ -356,11 +356,11 @@ public class Boosters : MonoBehaviour
     }
 
     /// <summary>
-    /// Same pattern, with count key "Swat" and tag 9.
+    /// Same pattern, with count key "BOOSTER_Swat_AMOUNT" and tag 9.
     /// </summary>
     public void SetSwatBooster(GameObject obj)
     {
-        if (PlayerPrefs.GetInt("Swat") > 0)
+        if (PlayerPrefs.GetInt("BOOSTER_Swat_AMOUNT") > 0)
         {
             PlayerPrefs.SetInt(boosterManager.key, 9);
             obj.SetActive(true);

@@ -212,6 +212,7 @@ public class GameManager : MonoBehaviour
         if (roundStartTime <= 0)
         {
             disableControls.SetActive(false);
+            stopwatchTimer.startStopwatch = true;
             LevelComplete(levelCompletionCondition);
         }
 
@@ -650,7 +651,7 @@ public class GameManager : MonoBehaviour
         backupFriendSaveTimerCalled = true;
         if (backupFriend == "Rock")
         {
-            PlayerPrefs.SetString("RockyCooldownTime", System.DateTime.Now.ToBinary().ToString());
+            PlayerPrefs.SetString("RockCooldownTime", System.DateTime.Now.ToBinary().ToString());
             PlayerPrefs.SetInt("RockSpeedup", 0);
         }
         else if (backupFriend == "T101")
@@ -760,7 +761,7 @@ public class GameManager : MonoBehaviour
             case SubMissionType.TravelDistance:
                 // Distance is a straight line from where the player spawned, cut down to whole
                 // units. It is not the path the player walked.
-                if (DistanceCover() >= PlayerData.Instance.distanceToBeCovered)
+                if (DistanceCover() >= distanceToCover)
                 {
                     Mission2Done();
                 }
@@ -838,7 +839,7 @@ public class GameManager : MonoBehaviour
 
                 break;
             case SubMissionType.TravelDistance:
-                if (DistanceCover() >= PlayerData.Instance.distanceToBeCovered)
+                if (DistanceCover() >= distanceToCover)
                 {
                     Mission3Done();
                 }

@@ -1,3 +1,4 @@
+using Store;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,8 +25,26 @@ public class IAPManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The pack is credited only when the store answers that it was paid.
+    /// </summary>
     public void BuyCoins(int iapID)
     {
+        if (InAppStore.Purchase(iapItems[iapID].id))
+        {
+            if (iapItems[iapID].type == "cash")
+            {
+                AddCash(iapItems[iapID].id);
+            }
+            else
+            {
+                AddCoins(iapItems[iapID].id);
+            }
+        }
+        else
+        {
+            Debug.Log("Purchase not paid");
+        }
     }
 
     public void AddCoins(string id)

@@ -316,11 +316,8 @@ public class LuckySlots : MonoBehaviour
             if (data.tag == goldTag)
             {
                 goldAmount = data.amount;
-               
+                coinImage = data.image;
             }
-            // This is set for every entry, not just the match, so the sprite always comes from the
-            // last entry in goldPrizes.
-            coinImage = data.image;
 
         }
         int currentGold = PlayerData.Instance.playerCoins + goldAmount;
@@ -342,7 +339,20 @@ public class LuckySlots : MonoBehaviour
 
     void WeaponPrize()
     {
+        // Unlocks a random gun under the same key the gun shop saves.
+        int gunId = Random.Range(0, Configurations.Instance.gunData.Length);
+        PlayerPrefz.SetBool(string.Format("GUN_{0}_UNLOCKED", Configurations.Instance.gunData[gunId].name), true);
 
+        youwonText.text = "You won a/an";
+        amountText.text = Configurations.Instance.gunData[gunId].name;
+        amountText.gameObject.SetActive(true);
+        imageDisplay.sprite = Configurations.Instance.gunData[gunId].gunImage;
+
+        freeSpinWinText.SetActive(false);
+        imageLogo.gameObject.SetActive(false);
+        winDialog.SetActive(true);
+
+        AudioManager._instance.PlaySound("SlotWin");
     }
 
     void FreeSpinPrize()

@@ -53,8 +53,8 @@ public class WeaponGuns : MonoBehaviour
 		if (firstGunChanged == 0)
 		{
 			gunNames[0] = "Pistol";
-			gunNames[1] = PlayerPrefs.GetString("GunSlotName2");
-			gunNames[2] = PlayerPrefs.GetString("GunSlotName3");
+			gunNames[1] = PlayerPrefs.GetString(string.Format("GUN_SLOT{0}_ACTIVE_GUN_NAME", 2));
+			gunNames[2] = PlayerPrefs.GetString(string.Format("GUN_SLOT{0}_ACTIVE_GUN_NAME", 3));
 			gunNames[3] = "None";
 			gunIds[0] = 0;
 			gunIds[1] = PlayerPrefs.GetInt(string.Format("WEAPON_SLOT_{0}", 2));
@@ -62,9 +62,9 @@ public class WeaponGuns : MonoBehaviour
 			gunIds[3] = -1;
 		} else if (firstGunChanged == 1)
 		{
-			gunNames[0] = PlayerPrefs.GetString("GunSlotName1");
-			gunNames[1] = PlayerPrefs.GetString("GunSlotName2");
-			gunNames[2] = PlayerPrefs.GetString("GunSlotName3");
+			gunNames[0] = PlayerPrefs.GetString(string.Format("GUN_SLOT{0}_ACTIVE_GUN_NAME", 1));
+			gunNames[1] = PlayerPrefs.GetString(string.Format("GUN_SLOT{0}_ACTIVE_GUN_NAME", 2));
+			gunNames[2] = PlayerPrefs.GetString(string.Format("GUN_SLOT{0}_ACTIVE_GUN_NAME", 3));
 			gunNames[3] = "None";
 			gunIds[0] = PlayerPrefs.GetInt(string.Format("WEAPON_SLOT_{0}", 1));
 			gunIds[1] = PlayerPrefs.GetInt(string.Format("WEAPON_SLOT_{0}", 2));
