@@ -648,6 +648,31 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Where the game's Debug output goes; standard error unless set.
+        /// </summary>
+        public static System.IO.TextWriter Log
+        {
+            get { return Debug.log; }
+            set { Debug.log = value; }
+        }
+
+        /// <summary>
+        /// The live objects, active or not, oldest first.
+        /// </summary>
+        public static IEnumerable<GameObject> Objects
+        {
+            get { return Engine.Live(); }
+        }
+
+        /// <summary>
+        /// Every saved preference by key, with ints written as text.
+        /// </summary>
+        public static Dictionary<string, string> Prefs()
+        {
+            return PlayerPrefs.Snapshot();
+        }
+
         public static void PressKey(KeyCode key)
         {
             Input.pendingKeys.Add(key);
@@ -662,10 +687,10 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Clears every object, scene, time, input and preference, with saved data kept under
-        /// dataPath from now on.
+        /// Clears every object, scene, time, input and preference; saved data is kept under
+        /// dataPath from now on, when one is given.
         /// </summary>
-        public static void Reset(string dataPath)
+        public static void Reset(string dataPath = null)
         {
             Engine.Reset();
             SceneManager.Reset();
@@ -674,7 +699,7 @@ namespace UnityEngine
             Random.InitState(0);
             QualitySettings.level = 0;
             errors.Clear();
-            Application.persistentDataPath = dataPath;
+            Application.persistentDataPath = dataPath ?? Application.persistentDataPath;
             PlayerPrefs.Reset();
         }
     }

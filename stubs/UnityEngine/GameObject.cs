@@ -99,6 +99,19 @@ namespace UnityEngine
             return component;
         }
 
+        public T[] GetComponents<T>()
+        {
+            var found = new List<T>();
+            foreach (Component c in components)
+            {
+                if (c is T t && !c.destroyed)
+                {
+                    found.Add(t);
+                }
+            }
+            return found.ToArray();
+        }
+
         public T GetComponent<T>()
         {
             foreach (Component c in components)

@@ -187,6 +187,17 @@ namespace UnityEngine
             return ints.ContainsKey(key) || strings.ContainsKey(key);
         }
 
+        internal static Dictionary<string, string> Snapshot()
+        {
+            Load();
+            var all = new Dictionary<string, string>(strings);
+            foreach (KeyValuePair<string, int> pair in ints)
+            {
+                all[pair.Key] = pair.Value.ToString();
+            }
+            return all;
+        }
+
         public static void Save()
         {
             Load();
@@ -229,19 +240,21 @@ namespace UnityEngine
     /// </summary>
     public static class Debug
     {
+        internal static TextWriter log = Console.Error;
+
         public static void Log(object message)
         {
-            Console.Error.WriteLine(message);
+            log.WriteLine(message);
         }
 
         public static void LogWarning(object message)
         {
-            Console.Error.WriteLine("Warning: " + message);
+            log.WriteLine("Warning: " + message);
         }
 
         public static void LogError(object message)
         {
-            Console.Error.WriteLine("Error: " + message);
+            log.WriteLine("Error: " + message);
         }
     }
 }
