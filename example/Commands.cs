@@ -262,6 +262,7 @@ namespace Example
         private sealed class State
         {
             private string scene;
+            private int loads;
             private Dictionary<string, string> prefs;
             private Dictionary<GameObject, bool> shown;
             private Dictionary<Text, string> texts;
@@ -272,6 +273,7 @@ namespace Example
                 return new State
                 {
                     scene = SceneManager.GetActiveScene().name,
+                    loads = Host.SceneLoads,
                     prefs = Host.Prefs(),
                     shown = objects.ToDictionary(o => o, o => o.activeSelf),
                     texts = objects.SelectMany(o => o.GetComponents<Text>()).ToDictionary(t => t, t => t.text)
@@ -281,7 +283,7 @@ namespace Example
             public void Since(State before, TextWriter output)
             {
                 var lines = new List<string>();
-                if (scene != before.scene)
+                if (loads != before.loads)
                 {
                     lines.Add(string.Format("scene {0} -> {1}", before.scene, scene));
                 }
@@ -294,7 +296,7 @@ namespace Example
                         lines.Add(string.Format("pref {0}: {1} -> {2}", key, was ?? "(none)", now ?? "(none)"));
                     }
                 }
-                if (scene != before.scene)
+                if (loads != before.loads)
                 {
                     Print(lines, output);
                     return;

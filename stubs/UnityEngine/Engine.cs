@@ -658,6 +658,14 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// How many scenes have been loaded, reloads included.
+        /// </summary>
+        public static int SceneLoads
+        {
+            get { return SceneManager.loads; }
+        }
+
+        /// <summary>
         /// The live objects, active or not, oldest first.
         /// </summary>
         public static IEnumerable<GameObject> Objects

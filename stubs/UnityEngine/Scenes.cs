@@ -37,6 +37,7 @@ namespace UnityEngine.SceneManagement
     {
         internal static readonly Dictionary<int, KeyValuePair<string, Action>> scenes = new Dictionary<int, KeyValuePair<string, Action>>();
         private static Scene active;
+        internal static int loads;
         private static int pending = -1;
         private static AsyncOperation loading;
 
@@ -112,6 +113,7 @@ namespace UnityEngine.SceneManagement
         {
             KeyValuePair<string, Action> scene = scenes[buildIndex];
             active = new Scene { name = scene.Key, buildIndex = buildIndex };
+            loads++;
             Engine.Replace(scene.Value);
         }
     }

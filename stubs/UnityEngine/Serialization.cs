@@ -25,7 +25,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsNotSerialized && (builtIn || f.IsPublic || f.IsDefined(typeof(SerializeField))))
+                    if (!f.IsDefined(typeof(NonSerializedAttribute)) && (builtIn || f.IsPublic || f.IsDefined(typeof(SerializeField))))
                     {
                         yield return f;
                     }
@@ -87,7 +87,7 @@ namespace UnityEngine
                 }
                 return result;
             }
-            if (type.IsSerializable || type.IsValueType)
+            if (type.IsDefined(typeof(SerializableAttribute)) || type.IsValueType)
             {
                 object result = RuntimeHelpers.GetUninitializedObject(type);
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
