@@ -76,7 +76,7 @@ namespace Example
             });
 
             // The player
-            GameObject player = At(Obj("Player", tag: "Player"), -8, -15);
+            GameObject player = At(Obj("Player", tag: "Player"), -8, -14);
             var pc = Add<PlayerController>(player);
             Animator playerAnimator = Add<Animator>(player);
             playerAnimator.AddEvent("GrenadeThrow", 0.5f, "GrenadeAttack");
@@ -94,12 +94,12 @@ namespace Example
             GameObject[] gunModels = Configurations.Instance.gunData.Select(g => Obj(Name(g.name) + "Model", pc.gun)).ToArray();
             pc.chainsawCollider = Add<BoxCollider2D>(Obj("ChainsawBlade", player, tag: "Chainsaw"));
             pc.chainsawCollider.enabled = false;
-            pc.bulletSpawn = At(Obj("BulletSpawn", player), -7, -14.5f).transform;
-            pc.awpBulletSpawn = At(Obj("AwpBulletSpawn", player), -6.8f, -14.5f).transform;
-            pc.minigunBulletSpawn = At(Obj("MinigunBulletSpawn", player), -7, -14.7f).transform;
-            pc.lasergunBulletSpawn = At(Obj("LaserBulletSpawn", player), -7, -14.5f).transform;
-            pc.bazookaSpawnPoint = At(Obj("BazookaSpawn", player), -7, -14.2f).transform;
-            pc.grenadeThrownPosition = At(Obj("GrenadeThrow", player), -7.5f, -14).transform;
+            pc.bulletSpawn = At(Obj("BulletSpawn", player), -7, -13.5f).transform;
+            pc.awpBulletSpawn = At(Obj("AwpBulletSpawn", player), -6.8f, -13.5f).transform;
+            pc.minigunBulletSpawn = At(Obj("MinigunBulletSpawn", player), -7, -13.7f).transform;
+            pc.lasergunBulletSpawn = At(Obj("LaserBulletSpawn", player), -7, -13.5f).transform;
+            pc.bazookaSpawnPoint = At(Obj("BazookaSpawn", player), -7, -13.2f).transform;
+            pc.grenadeThrownPosition = At(Obj("GrenadeThrow", player), -7.5f, -13).transform;
             pc.bulletPrefab = bullet;
             pc.lasergunBullet = laser;
             pc.bulletShellPrefab = shell;
@@ -157,7 +157,7 @@ namespace Example
             guns.gunSlot2 = pc.gun2;
             var melee = Make<WeaponMelee>("MeleeButton", controls);
             melee.meleeWeapons = meleeModels;
-            GameObject crosshair = At(Obj("Crosshair"), -6, -15);
+            GameObject crosshair = At(Obj("Crosshair"), -6, -14);
             Add<MovePlayer>(crosshair).joystick = joystick;
             Add<JoystickRotation>(crosshair);
 
@@ -231,8 +231,9 @@ namespace Example
                 Make<Text>("CarMissionText", car.mainMissionPanel);
             }
 
+            // The level timer runs from the start, so a timed mission's first check reads its time
             GameObject timer = Obj("LevelTimer");
-            Add<Timer>(timer).enabled = false;
+            Add<Timer>(timer);
             Make<StopwatchTimer>("Stopwatch");
 
             // In-level boosters: each slot shows the booster equipped on it

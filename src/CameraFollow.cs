@@ -56,9 +56,9 @@ public class CameraFollow : MonoBehaviour
                 }                
             }
 
-            // Horizontal follow begins only after the camera passes x = -3.5, which keeps the
+            // Horizontal follow begins only after the player passes x = -3.5, which keeps the
             // level's left edge in view.
-            if(transform.position.x > -3.5f)
+            if(target.transform.position.x > -3.5f)
             {
                 targetPos.x = target.transform.position.x * moveSpeed;
             }

@@ -1126,6 +1126,7 @@ public class GameManager : MonoBehaviour
         mobileControls.SetActive(false);
         successPanel.SetActive(true);
         playerCoins += playerMissionSuccessCoinsReward;
+        SaveCoins();
         coins += playerMissionSuccessCoinsReward;
         expText.text = exp.ToString();
         coinsText.text = coins.ToString();
