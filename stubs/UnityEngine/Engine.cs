@@ -708,6 +708,11 @@ namespace UnityEngine
             QualitySettings.level = 0;
             errors.Clear();
             Application.persistentDataPath = dataPath ?? Application.persistentDataPath;
+            if (dataPath != null)
+            {
+                // Unity's persistent data folder always exists.
+                System.IO.Directory.CreateDirectory(dataPath);
+            }
             PlayerPrefs.Reset();
         }
     }
