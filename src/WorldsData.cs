@@ -7,8 +7,25 @@ using UnityEngine;
 public class WorldsData : MonoBehaviour
 {
     public int worldId;
-    public bool isUnlocked;
     public LevelItem[] lvlItems;
+
+    private bool unlocked;
+
+    /// <summary>
+    /// The first level of an open world is open too, including right after the world is bought.
+    /// </summary>
+    public bool isUnlocked
+    {
+        get { return unlocked; }
+        set
+        {
+            unlocked = value;
+            if (unlocked)
+            {
+                lvlItems[0].isUnlocked = true;
+            }
+        }
+    }
 
     void OnEnable()
     {

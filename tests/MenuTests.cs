@@ -86,7 +86,7 @@ namespace Tests
             Do("tap LevelManager LevelManager.UnlockWorld");
             Assert.Equal(150, Pref("PlayerCash"));
             Assert.Equal(1, Pref("WORLDUNLOCKED_1"));
-            Assert.True(Shown("infoPanel"));
+            Assert.True(Shown("infoPanel") && Shown("deployBtn"));
             Assert.False(Shown("LockedWorld"));
 
             Do("tap WorldPages WeaponBoosterBackupButtonManager.SelectPanel 0", "tap Level1-2 LevelItem.OnClickLevel",
