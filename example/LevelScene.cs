@@ -62,7 +62,7 @@ namespace Example
             GameObject coin = Prefab("Coin", null, c =>
             {
                 var pickup = Add<CoinPickUp>(c);
-                pickup.playerCoinsGiven = 1;
+                pickup.playerCoinsGiven = 5;
                 pickup.effect = effect;
                 Add<BoxCollider2D>(c);
             });

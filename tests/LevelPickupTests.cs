@@ -12,8 +12,8 @@ namespace Tests
             Level(1, 2, coins: 20);
             Round();
             Do("touch Player Coin(Clone)", "wait 0.1");
-            Assert.Equal(21, Pref("PlayerCoins"));
-            Assert.Equal("21", Text("CoinsText"));
+            Assert.Equal(25, Pref("PlayerCoins"));
+            Assert.Equal("25", Text("CoinsText"));
             Assert.True(Shown("CoinEffect(Clone)"));
             Do("wait 1");
             Assert.False(Shown("CoinEffect(Clone)"));
@@ -27,7 +27,7 @@ namespace Tests
             Do("tap CoinMagnet MagnetBooster.ActivateMagnet", "wait 0.5");
             Assert.Equal(player.position, coin.position);
             Do("touch Player DropCoin(Clone)");
-            Assert.Equal(22, Pref("PlayerCoins"));
+            Assert.Equal(26, Pref("PlayerCoins"));
             Do("wait 3.2");
             Seed(() => Random.Range(0, 2) >= 0 && Random.Range(0, 100) <= 20);
             Do("touch Car Zombie(Clone)", "touch Player CasinoChip(Clone)");
