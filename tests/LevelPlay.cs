@@ -87,7 +87,7 @@ namespace Tests
             int goal = Game.enemiesKilled + count;
             for (int i = 0; i < 2000 && Game.enemiesKilled < goal; i++)
             {
-                Do("touch " + weapon + " Zombie(Clone)", "wait 0.1");
+                Try("touch " + weapon + " Zombie(Clone)", "wait 0.1");
             }
             Assert.Equal(goal, Game.enemiesKilled);
         }

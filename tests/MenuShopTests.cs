@@ -237,13 +237,6 @@ namespace Tests
             Assert.Equal(0, Pref("FreeSpins"));
         }
 
-        private new string Do(params string[] lines)
-        {
-            string said = base.Do(lines);
-            Assert.DoesNotContain("error:", said);
-            return said;
-        }
-
         /// <summary>
         /// Spins with every stop of reel 1 at first and of reels 2 and 3 at rest; returns the prize
         /// text.

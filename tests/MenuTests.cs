@@ -193,13 +193,6 @@ namespace Tests
             Assert.Equal(51, Pref("PlayerCash"));
         }
 
-        private new string Do(params string[] lines)
-        {
-            string said = base.Do(lines);
-            Assert.DoesNotContain("error:", said);
-            return said;
-        }
-
         private static bool Selected(string melee)
         {
             return Get<MeleWeaponItem>(melee).selectedImage.activeSelf;

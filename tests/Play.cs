@@ -35,9 +35,19 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs commands, one a line, and returns what they printed.
+        /// Runs commands, one a line, and returns what they printed; none may answer an error.
         /// </summary>
         protected string Do(params string[] lines)
+        {
+            string answer = Try(lines);
+            Assert.DoesNotContain("error:", answer);
+            return answer;
+        }
+
+        /// <summary>
+        /// Runs commands that may find nothing to act on, such as a hit on a zombie that is gone.
+        /// </summary>
+        protected string Try(params string[] lines)
         {
             said.GetStringBuilder().Clear();
             foreach (string line in lines)
