@@ -177,11 +177,14 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }
-        public float mass { get; set; } = 1f;
 
+        /// <summary>
+        /// For a body of mass 1: an impulse adds the force to the velocity, a force its share of
+        /// the frame.
+        /// </summary>
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
-            velocity += force / mass * (mode == ForceMode2D.Impulse ? 1f : Time.deltaTime);
+            velocity += force * (mode == ForceMode2D.Impulse ? 1f : Time.deltaTime);
         }
     }
 

@@ -595,11 +595,6 @@ namespace UnityEngine
             }
         }
 
-        public static void Frame(float deltaTime)
-        {
-            Engine.Frame(deltaTime);
-        }
-
         /// <summary>
         /// Runs frames of 1/60 s until that much unscaled time has passed.
         /// </summary>
