@@ -98,7 +98,7 @@ namespace Example
             return null;
         }
 
-        public static GameObject Child(GameObject owner, string name)
+        private static GameObject Child(GameObject owner, string name)
         {
             var child = new GameObject(name);
             child.transform.parent = owner.transform;
