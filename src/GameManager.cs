@@ -257,18 +257,19 @@ public class GameManager : MonoBehaviour
                 break;
         }
 
-        // In Protect levels, the death of either the player or the grandpa ends the level. The
-        // failure panel opens after a 3 second delay.
+        // In Protect levels, the death of the grandpa also ends the level; the player's death is
+        // handled below. The failure panel opens after a 3 second delay.
         if (Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions
             .mainMission == MissionType.Protect)
         {
-            if (player.playerHealth <= 0 || grandpa.GetComponent<Grandpa>().health <= 0)
+            if (player.playerHealth > 0 && grandpa.GetComponent<Grandpa>().health <= 0)
             {
                 if (playerDeathCheck == false)
                 {
                     AudioManager._instance.PlaySound("Lose");
                     Invoke("MissionFailed", 3f);
                     SaveCoins();
+                    playerDeathCheck = true;
                 }
             }
         }
@@ -280,8 +281,7 @@ public class GameManager : MonoBehaviour
             SaveCoins();
         }
 
-        // playerDeathCheck is set only here. Until it is set, the death checks above still run on
-        // the same frame.
+        // The player's death is counted once; playerDeathCheck then stops the checks above.
         if (player.playerHealth <= 0 && playerDeathCheck == false)
         {
             playerDeaths = PlayerPrefs.GetInt("PlayerDeath");

@@ -140,6 +140,9 @@ namespace Tests
             Do("wait 3.1");
             Assert.True(Shown("FailedPanel"));
             Assert.False(Shown("MobileControls"));
+            // Failed once: no later call opens the closed panel again
+            Do("tap FailedPanel GameObject.SetActive false", "wait 0.5");
+            Assert.False(Shown("FailedPanel"));
             Assert.Equal("StarEmpty", Get<Image>("FailedStar1").sprite.name);
             Assert.Equal(0, Pref("TotalStars"));
             Do("wait 2");
