@@ -171,7 +171,6 @@ public class Enemy : MonoBehaviour
 
         expBooster = GameObject.FindGameObjectWithTag("IntHatExp");
         deathAnim = Random.Range(0, 2);
-        enemyHealth = 100;
         // Float Range includes both ends, so in world 0 a speed anywhere from 0.8 to 1.5 can come
         // out.
         zombieSpeed = Random.Range(zombieMinSpeed, zombieMaxSpeed);
@@ -184,7 +183,8 @@ public class Enemy : MonoBehaviour
         enemyAnimator = GetComponent<Animator>();
         player = GameObject.FindGameObjectWithTag("Player");
         enemyHPBar.gameObject.SetActive(false);
-        // The bar spans 0 to 100 so its value can be set straight from enemyHealth.
+        // The bar spans 0 to the health the spawner gave, so its value can be set straight from
+        // enemyHealth.
         enemyHPBar.maxValue = enemyHealth;
         enemyHPBar.minValue = 0f;
         enemyHPBar.value = enemyHealth;

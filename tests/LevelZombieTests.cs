@@ -48,6 +48,11 @@ namespace Tests
             Do("wait 4.5");
             Assert.True(Active("Zombie(Clone)") > 0);
             Assert.Equal(1, Get<Spawner>("EnemySpawner").nextWave);
+            // Fresh from the pool or reused, each has the second wave's health, and its bar spans it
+            Do("wait 1");
+            Assert.Equal(5, Active("Zombie(Clone)"));
+            Assert.All(Host.Objects.Where(o => o.name == "Zombie(Clone)" && o.activeSelf).Select(o => o.GetComponent<Enemy>()),
+                z => Assert.Equal(new[] { 150f, 150f }, new[] { z.enemyHealth, z.enemyHPBar.maxValue }));
         }
 
         [Theory]
