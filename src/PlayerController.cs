@@ -1489,6 +1489,7 @@ public class PlayerController : MonoBehaviour
         {
             AudioManager._instance.PlaySound("Collect");
             GameManager._instance.blueCoinsCollected++;
+            Destroy(col.gameObject);
         }
         if(col.gameObject.tag == "CasinoChips")
         {
@@ -1503,6 +1504,7 @@ public class PlayerController : MonoBehaviour
                 casinoChips++;  
                 PlayerPrefs.SetInt("FreeSpins", casinoChips);   
             }                   
+            Destroy(col.gameObject);
         }
         
     }

@@ -30,8 +30,9 @@ namespace Tests
             Assert.Equal(26, Pref("PlayerCoins"));
             Do("wait 3.2");
             Seed(() => Random.Range(0, 2) >= 0 && Random.Range(0, 100) <= 20);
-            Do("touch Car Zombie(Clone)", "touch Player CasinoChip(Clone)");
+            Do("touch Car Zombie(Clone)", "touch Player CasinoChip(Clone)", "wait 0.1");
             Assert.Equal(1, Pref("FreeSpins"));
+            Assert.False(Shown("CasinoChip(Clone)"));
 
             Do(Times(5, "touch ZombieAttack Player"));
             Seed(() => Random.Range(0, 5) == 1);
@@ -57,6 +58,7 @@ namespace Tests
             Do(Times(3, "touch Sword SlotMachine(Clone)"));
             Do("touch Player BlueTicket", "wait 0.1");
             Assert.Equal("1/3", Text("BlueTicketCounter"));
+            Assert.False(Shown("BlueTicket"));
         }
     }
 }
