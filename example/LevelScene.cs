@@ -478,6 +478,7 @@ namespace Example
             var health = Add<HealthBooster>(medKit);
             health.key = 3;
             health.holder = medKit;
+            health.coolDownTime = 10;
             health.coolDownEffectObject = Obj("MedKitCooldown", medKit, false);
             health.healthRestoreEffect = Obj("HealEffect", medKit, false);
 

@@ -44,8 +44,14 @@ public class HealthBooster : MonoBehaviour
         // Sets health to the maximum outright instead of adding to it.
         playerController.playerHealth = GameManager._instance.playerHP;
         StartCoroutine(HealthRestoreEffect());
-        // The cooldown object is only switched on here; turning it back off happens elsewhere.
+        StartCoroutine(CoolDownEffect());
+    }
+
+    IEnumerator CoolDownEffect()
+    {
         coolDownEffectObject.SetActive(true);
+        yield return new WaitForSeconds(coolDownTime);
+        coolDownEffectObject.SetActive(false);
     }
 
     IEnumerator HealthRestoreEffect()

@@ -55,6 +55,19 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void MedKitCooldownHidesAfterItsTimeWhileUsesAreLeft()
+        {
+            Booster(1, "MedKit", 2);
+            Level(1, 1);
+            Round();
+            Do("tap MedKit HealthBooster.RestoreHealth", "wait 9.8");
+            Assert.True(Shown("MedKitCooldown"));
+            Do("wait 0.4");
+            Assert.False(Shown("MedKitCooldown"));
+            Assert.True(Shown("MedKit"));
+        }
+
         [Theory]
         [InlineData("BodyArmor", "BodyArmourBooster.BodyArmour", 10)]
         [InlineData("IronSuit", "IronsuitBooster.IronSuitBooster", 20)]
