@@ -67,9 +67,9 @@ public class SupportCharacter : MonoBehaviour
         playerController = player.GetComponent<PlayerController>();
         playerTransform = player.GetComponent<Transform>();
         hpBar.gameObject.SetActive(false);
-        hpBar.value = health;
         hpBar.maxValue = 100;
         hpBar.minValue = 0;
+        hpBar.value = health;
 
         // In a ProtectChopper main mission the character stays back at a wider distance and gets a
         // large ammo supply for ranged attacks.

@@ -38,9 +38,9 @@ public class SupportCharacterT : MonoBehaviour
     {
         player = GameObject.FindGameObjectWithTag("Player");
         hpBar.gameObject.SetActive(false);
-        hpBar.value = health;
         hpBar.maxValue = 100;
         hpBar.minValue = 0;
+        hpBar.value = health;
 
         // On protect-chopper missions the ally never melees, fires whenever it has a target and
         // ammo, and stops at a different distance.

@@ -28,6 +28,7 @@ namespace Tests
 
             Do("touch ZombieAttack " + friend);
             Assert.True(Shown("hpBar"));
+            Assert.Equal(95f, (friend == "T101" ? Get<SupportCharacterT>(friend).hpBar : Get<SupportCharacter>(friend).hpBar).value);
             Do(Times(19, "touch ZombieAttack " + friend));
             Assert.Equal("", PlayerPrefs.GetString("FriendSlot"));
             Assert.True(PlayerPrefs.HasKey(friend + "CooldownTime"));
