@@ -54,8 +54,14 @@ namespace Example
             levels.levelStars = Many<Image>("LevelStar", 3, levels.gameObject);
             levels.levelMissions = Many<Text>("LevelMission", 3, levels.gameObject);
             levels.loadingScreenPanel = Obj("LevelLoadingPanel", levels.gameObject, false);
+            levels.infoPanel = Obj("infoPanel", levels.gameObject);
+            levels.unlockBtn = Obj("unlockBtn", levels.infoPanel);
+            levels.deployBtn = Obj("deployBtn", levels.infoPanel);
+            levels.levelCostText = Make<Text>("levelCostText", levels.infoPanel);
             levels.lockWorldUI = Obj("LockedWorld", levels.gameObject, false);
-            Add<WorldLockedInfoPanelUI>(levels.lockWorldUI);
+            var lockedWorld = Add<WorldLockedInfoPanelUI>(levels.lockWorldUI);
+            levels.worldCostText = lockedWorld.cashAmountText = Make<Text>("worldCostText", levels.lockWorldUI);
+            levels.worldStarText = lockedWorld.starsAmountText = Make<Text>("worldStarText", levels.lockWorldUI);
             var pages = Make<WeaponBoosterBackupButtonManager>("WorldPages", levels.gameObject);
             levels.worlds = new WorldsData[config.worldData.Length];
             pages.panelItems = new WeaponBoosterBackupButtonManager.PanelItems[config.worldData.Length];

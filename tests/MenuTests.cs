@@ -79,15 +79,16 @@ namespace Tests
             Assert.True(Shown("deployBtn"));
 
             Do("tap WorldPages WeaponBoosterBackupButtonManager.SelectPanel 1");
-            Assert.Equal(new[] { "Suburbs", "500", "6" }, new[] { Text("worldTitleText"), Text("worldCostText"), Text("worldStarText") });
-            Assert.True(Shown("World2") && Shown("LockedWorld"));
-            Assert.False(Shown("World1") || Shown("infoPanel"));
+            var locked = Get<WorldLockedInfoPanelUI>("LockedWorld");
+            Assert.Equal(new[] { "Suburbs", "500", "6" }, new[] { Text("worldTitleText"), locked.cashAmountText.text, locked.starsAmountText.text });
+            Assert.True(Shown("World2") && Shown("LockedWorld") && Shown("worldCostText"));
+            Assert.False(Shown("World1") || Shown("infoPanel") || Shown("unlockBtn") || Shown("levelCostText"));
 
             Do("tap LevelManager LevelManager.UnlockWorld");
             Assert.Equal(150, Pref("PlayerCash"));
             Assert.Equal(1, Pref("WORLDUNLOCKED_1"));
             Assert.True(Shown("infoPanel") && Shown("deployBtn"));
-            Assert.False(Shown("LockedWorld"));
+            Assert.False(Shown("LockedWorld") || Shown("worldCostText") || Shown("worldStarText"));
 
             Do("tap WorldPages WeaponBoosterBackupButtonManager.SelectPanel 0", "tap Level1-2 LevelItem.OnClickLevel",
                 "tap LevelManager LevelManager.PlayGame");
