@@ -83,8 +83,8 @@ public class BoosterDataManager : MonoBehaviour
 
         // Buying that booster item
         int id = boosterItem.id;
-        // Local copies of the balance; only PlayerPrefs gets the new value, so PlayerData keeps
-        // its old balance until it reloads.
+        // Local copies of the balance; the new value is saved to PlayerPrefs, which PlayerData
+        // reads on every call, so the next purchase starts from it.
         int payForm = 0;
         int playerCash = 0;
         int playerCoins = 0;

@@ -88,8 +88,8 @@ public class Friend : MonoBehaviour {
 			selectButton.SetActive (false);
 		}
 
-		// The stored selection overrides the select button set above, even while the friend is
-		// cooling down.
+		// The stored selection overrides the select button set above; a friend that is not chosen
+		// can be chosen only once its cooldown is over.
 		if(PlayerPrefs.GetString ("FriendSlot") == friendName)
 		{
 			selectedButton.SetActive (true);
@@ -99,7 +99,7 @@ public class Friend : MonoBehaviour {
 		else
 		{
 			selectedButton.SetActive (false);
-			selectButton.SetActive (true);
+			selectButton.SetActive (remainingCooldownTime <= 0);
 		}
 		
 	}
@@ -140,7 +140,7 @@ public class Friend : MonoBehaviour {
 		else
 		{
 			selectedButton.SetActive (false);
-			selectButton.SetActive (true);
+			selectButton.SetActive (remainingCooldownTime <= 0);
 		}
 
 	}
@@ -153,7 +153,8 @@ public class Friend : MonoBehaviour {
 			remainingCooldownTime -= Time.deltaTime;
 		}
 
-		// This hides the cooldown controls on every frame once the time has run out.
+		// This hides the cooldown controls on every frame once the time has run out; the select
+		// button shows unless the friend is already chosen.
 		if(remainingCooldownTime <= 0)
 		{
 			timerRun = false;
@@ -162,7 +163,7 @@ public class Friend : MonoBehaviour {
 			speedupButton.SetActive (false);
 			cooldownEffectImage.SetActive (false);
 
-			selectButton.SetActive (true);
+			selectButton.SetActive (!selectedButton.activeSelf);
 		}
 		DisplayCooldownTime();
 	}
@@ -209,7 +210,7 @@ public class Friend : MonoBehaviour {
 			else if(friend.friendName != friendName)
 			{
 				friend.selectedButton.SetActive(false);
-				friend.selectButton.SetActive (true);
+				friend.selectButton.SetActive (friend.remainingCooldownTime <= 0);
 			}
 
 		}

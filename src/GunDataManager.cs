@@ -204,6 +204,7 @@ public class GunDataManager : MonoBehaviour
         upgradePanelDamageIncreaseAmount.gameObject.SetActive(true);
         upgradePanelClipIncreaseAmount.gameObject.SetActive(true);
         upgradePanelCostAmount.gameObject.SetActive(true);
+        upgradePanelCostImage.gameObject.SetActive(true);
         
         upgradeButton.SetActive(true);
         _upgradeLevel = currentWeapon._upgradeLevel;

@@ -91,6 +91,7 @@ public class LevelManager : MonoBehaviour {
         if (lvl.isUnlocked)
         {
             currLevel.activeState.SetActive(true);
+            currLevel.lockActiveState.SetActive(false);
         }
         else
         {

@@ -25,11 +25,11 @@ public class Suggestion : MonoBehaviour
                     int rndIndex = Random.Range(0, items.Length);
                     image1.sprite = items[rndIndex];
                     int rndIndex1 = Random.Range(0, items.Length);
-                    // On a repeat pick the second slot is forced to index 5, so items and gunData
-                    // need at least 6 entries or this throws.
+                    // On a repeat pick the second slot is forced to index 5 (0 when the first is 5),
+                    // so items and gunData need at least 6 entries or this throws.
                     if (rndIndex1 == rndIndex)
                     {
-                        rndIndex1 = 5;
+                        rndIndex1 = rndIndex == 5 ? 0 : 5;
                     }
                     image2.sprite = items[rndIndex1];
                     break;
@@ -42,7 +42,7 @@ public class Suggestion : MonoBehaviour
                     int rndIndex1 = Random.Range(0, Configurations.Instance.gunData.Length);
                     if (rndIndex1 == rndIndex)
                     {
-                        rndIndex1 = 5;
+                        rndIndex1 = rndIndex == 5 ? 0 : 5;
                     }
                     image2.sprite = Configurations.Instance.gunData[rndIndex1].gunImage;
                     break;

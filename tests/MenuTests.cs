@@ -152,6 +152,9 @@ namespace Tests
             Assert.Equal("58m", ninja.cooldownTimeDisplayTextMins.text);
             Assert.True(ninja.cooldownEffectImage.activeSelf && ninja.speedupButton.activeSelf);
             Assert.False(Get<Friend>("Rock").cooldownEffectImage.activeSelf);
+            Assert.False(ninja.selectButton.activeSelf);
+            Do("tap Rock Friend.SelectFriend");
+            Assert.False(ninja.selectButton.activeSelf);
             float left = ninja.remainingCooldownTime;
             Do("wait 2");
             Assert.InRange(ninja.remainingCooldownTime, left - 2.1f, left - 1.9f);
@@ -161,7 +164,7 @@ namespace Tests
             Assert.Equal(1, Pref("NinjaSpeedup"));
             Assert.False(ninja.cooldownEffectImage.activeSelf || ninja.speedupButton.activeSelf);
 
-            Do("tap Ninja Friend.SelectFriend");
+            Do("tap Ninja Friend.SelectFriend", "wait 0.1");
             Assert.Equal("Ninja", PlayerPrefs.GetString("FriendSlot"));
             Assert.True(ninja.selectedButton.activeSelf);
             Assert.False(ninja.selectButton.activeSelf || Get<Friend>("Rock").selectedButton.activeSelf);
