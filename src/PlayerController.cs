@@ -309,15 +309,11 @@ public class PlayerController : MonoBehaviour
                     if(CrossPlatformInputManager.GetButtonUp("Fire2") && WeaponGuns.activeGun == "AWP" && aimTime >=0.5f && awpBulletAmount > 0)
                     {
                         AWPAttack();
-                        aimTime = 0f;
                     }
-                    else
-                    {
-                        playerAnimator.SetBool("Aim", false);
-                        aimTime = 0;
-                        moveSpeed = 2f;
-                        playerAnimator.SetFloat("Speed", 1f);
-                    }
+                    playerAnimator.SetBool("Aim", false);
+                    aimTime = 0;
+                    moveSpeed = 2f;
+                    playerAnimator.SetFloat("Speed", 1f);
                 }
 
                 //Weapon Grenade
@@ -485,10 +481,10 @@ public class PlayerController : MonoBehaviour
                     chainsawCollider.enabled = false;
                 }
                 //Weapon Minigun
-                if (CrossPlatformInputManager.GetButtonUp("Fire2") && WeaponGuns.activeGun == "Minigun" && Time.time > minigunFireTime && !MeleSelected && playerHealth > 0)
+                if (CrossPlatformInputManager.GetButton("Fire2") && WeaponGuns.activeGun == "Minigun" && Time.time > minigunFireTime && !MeleSelected && playerHealth > 0)
                 {
                     
-                    if(robotActive)
+                    if(robotActive && Time.time > ironsuitFireTime)
                     {
                         
                         IronsuitAttack();
@@ -688,15 +684,11 @@ public class PlayerController : MonoBehaviour
     public void ChopperUp()
     {
         chopperSpeed = 5f;
-        chopper.transform.Translate(Vector3.up * chopperSpeed * Time.deltaTime);
         if(chopper.transform.position.y > 11)
         {
             chopperSpeed = 0f;
         }
-        else
-        {
-            ChopperUp();
-        }
+        chopper.transform.Translate(Vector3.up * chopperSpeed * Time.deltaTime);
     }
     private void FlipPlayer()
     {
@@ -733,7 +725,7 @@ public class PlayerController : MonoBehaviour
         playerAnimator.SetBool("GunHold",false);
         
         MeleSelected = id; 
-        if(meleSelect != null){
+        if(meleSelect != null && id){
             Attack1();
         }
     }

@@ -50,5 +50,19 @@ namespace Tests
             Assert.Equal(mission2, Saved("WORLD_2LEVEL_" + (level - 1) + "MISSION_1"));
             Assert.Equal(mission3, Saved("WORLD_2LEVEL_" + (level - 1) + "MISSION_2"));
         }
+
+        [Fact]
+        public void PlayerControllerLiftsTheChopperOneStepEachCallUpToItsHeight()
+        {
+            Level(3, 1);
+            Round();
+            Transform chopper = Find("Chopper").transform;
+            Player.chopper = chopper.gameObject;
+            Do("tap Player PlayerController.ChopperUp");
+            Assert.Equal(5f / 60, chopper.position.y, 3);
+            chopper.position = new Vector3(chopper.position.x, 11.5f, 0);
+            Do("tap Player PlayerController.ChopperUp");
+            Assert.Equal(11.5f, chopper.position.y, 3);
+        }
     }
 }

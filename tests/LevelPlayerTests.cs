@@ -62,7 +62,7 @@ namespace Tests
         [InlineData("Dual 96G", 1.25, 24, 21)]
         [InlineData("Chainsaw", 0.5, 100, 70)]
         [InlineData("M3 Gold", 1, 8, 7)]
-        [InlineData("Minigun", 1, 150, 149)]
+        [InlineData("Minigun", 0.75, 150, 147)]
         [InlineData("Lasergun", 0.75, 50, 35)]
         [InlineData("M3 Super 90", 1, 10, 9)]
         [InlineData("Bazooka", 1, 4, 3)]
@@ -83,6 +83,21 @@ namespace Tests
             Wait(hold);
             Do("release Fire2", "wait 0.6");
             Assert.Equal(left.ToString(), Text("AmmoText"));
+        }
+
+        [Fact]
+        public void SniperRifleSlowsThePlayerWhileAimingAndNoLongerAfterItsShot()
+        {
+            Gun(1, "AWP");
+            Level(1, 1);
+            Round();
+            Transform player = Find("Player").transform;
+            Do("tap WeaponButton WeaponGuns.SwitchGun", "press Fire2", "wait 0.5", "stick 1 0", "wait 1");
+            float x = player.position.x;
+            Do("release Fire2", "wait 1", "stick 0 0");
+            Assert.Equal("4", Text("AmmoText"));
+            Assert.False(Get<Animator>("Player").GetBool("Aim"));
+            Assert.Equal(x + 2f, player.position.x, 1);
         }
 
         [Fact]
