@@ -9,7 +9,7 @@ public class JoystickRotation : MonoBehaviour {
 	void Update () {
         if (Input.GetMouseButton(0))
         {
-            Vector3 difference = Camera.main.WorldToScreenPoint(Input.mousePosition) - transform.position;
+            Vector3 difference = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
             difference.Normalize();
 
             // Angle in degrees from the x axis; a pointer straight above gives 90.

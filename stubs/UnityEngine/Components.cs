@@ -76,7 +76,7 @@ namespace UnityEngine
         /// <summary>
         /// Screen and world coordinates are the same here.
         /// </summary>
-        public Vector3 WorldToScreenPoint(Vector3 position)
+        public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             return position;
         }
