@@ -74,14 +74,19 @@ public class BoxDestroy : MonoBehaviour
 
         }
 
-        // Only a car in its Go state smashes the box. HP is zeroed here, but no pickups spawn and
-        // no count is made in this branch.
+        // Only a car in its Go state smashes the box. HP is zeroed and the box removed, but no
+        // pickups spawn and no count is made in this branch.
         if (col.gameObject.tag == "Car" && col.gameObject.GetComponent<Car>().currentCarState == Car.CarState.Go)
         {
             boxHP = 0;
 
             animator.SetTrigger("Blast");
             AudioManager._instance.PlaySound("ObstacleDestroy");
+
+            colliderBox.enabled = false;
+            spriteBox.enabled = false;
+            boxSlider.gameObject.SetActive(false);
+            Destroy(gameObject, 1f);
         }
 
         if(col.gameObject.tag == "Bullet")

@@ -34,14 +34,18 @@ public class ItemDestroy : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D col)
 	{
-        // A moving car destroys the obstacle outright, but this path does not spawn pickups, count
-        // it or remove the object.
+        // A moving car destroys the obstacle outright.
         if (col.gameObject.tag == "Car" && col.gameObject.GetComponent<Car>().currentCarState == Car.CarState.Go)
         {
             itemHP = 0;
+            GameManager._instance.obstaclesDestroyed++;
             animator.SetTrigger("Destroy");
             AudioManager._instance.PlaySound("ObstacleDestroy");
-
+            colliderItem.enabled = false;
+            sprite.enabled = false;
+            pickUpSpawner.SetActive(true);
+            slider.gameObject.SetActive(false);
+            Destroy(gameObject, 1f);
         }
 
         if (col.gameObject.tag == "Melee") {

@@ -47,6 +47,26 @@ namespace Tests
         }
 
         [Fact]
+        public void TheCarDrivingOffSmashesBoxesAndItemsForGood()
+        {
+            Level(1, 3);
+            Round();
+            for (int i = 0; i < 3; i++)
+            {
+                Do(Times(2, "touch Sword TNTBox(Clone)"));
+                Do("wait 3.7");
+            }
+            Do("touch Player CarPortal", "wait 0.1");
+            GameObject box = Host.Objects.First(o => o.GetComponent<BoxDestroy>() != null);
+            GameObject item = Host.Objects.First(o => o.GetComponent<ItemDestroy>() != null);
+            Do("touch Car " + box.name, "touch Car " + item.name);
+            Assert.Equal(1, Game.obstaclesDestroyed);
+            Assert.True(item.GetComponent<ItemDestroy>().pickUpSpawner.activeSelf);
+            Assert.All(new[] { box, item }, o => Assert.False(o.GetComponent<BoxCollider2D>().enabled || o.GetComponent<SpriteRenderer>().enabled));
+            Assert.Equal("no contact: a collider is off", Try("touch Sword " + item.name).Trim());
+        }
+
+        [Fact]
         public void BarriersLoseHpToZombieAttacksAndThePlayerStandingByRepairsThem()
         {
             Level(3, 1);
