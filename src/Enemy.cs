@@ -199,7 +199,7 @@ public class Enemy : MonoBehaviour
 
     /// <summary>
     /// Clearing every source stops pooled enemies from carrying a half-played clip into their next
-    /// spawn.
+    /// spawn; the breathing stops too, and OnEnable starts it again.
     /// </summary>
     void OnDisable()
     {
@@ -208,6 +208,7 @@ public class Enemy : MonoBehaviour
             audioSources[i].clip = null;
             audioSources[i].Stop();
         }
+        CancelInvoke();
     }
 
     /// <summary>

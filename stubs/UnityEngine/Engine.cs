@@ -310,6 +310,11 @@ namespace UnityEngine
             timers.Add(new Timer { owner = owner, time = Time.time + delay, rate = rate, action = action });
         }
 
+        internal static void Unschedule(Behaviour owner)
+        {
+            timers.RemoveAll(t => t.owner == owner);
+        }
+
         internal static T Instantiate<T>(T original, Vector3? position, Quaternion? rotation) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component).gameObject;

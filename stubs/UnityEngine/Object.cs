@@ -253,6 +253,11 @@ namespace UnityEngine
         {
             Engine.Schedule(this, time, repeatRate, () => Engine.Call(this, methodName));
         }
+
+        public void CancelInvoke()
+        {
+            Engine.Unschedule(this);
+        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
