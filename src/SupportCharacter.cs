@@ -238,6 +238,8 @@ public class SupportCharacter : MonoBehaviour
             {
                 Instantiate(leftFlashbombPrefab, flashbombThrowPosition.position, Quaternion.identity);
             }
+            // Player flash state turns on 1.6 s after the throw and off 1.5 s later.
+            StartCoroutine(ActiveFlash());//flashbomb will burn through cookingtime not instantly
         }
 
         // Decrements even at zero, so ammoAmount can go below 0 here.
@@ -245,8 +247,6 @@ public class SupportCharacter : MonoBehaviour
         if (ammoAmount <= 0) {
             animator.SetTrigger("OutOfAmmo");
         }
-        // Player flash state turns on 1.6 s after the throw and off 1.5 s later.
-        StartCoroutine(ActiveFlash());//flashbomb will burn through cookingtime not instantly
     }
 
     public void GunAttack() {
@@ -334,7 +334,7 @@ public class SupportCharacter : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D col)  {
     
-        if (col.gameObject.tag == "EnemyAttack")
+        if (col.gameObject.tag == "EnemyAttack" && health > 0)
         {
             string soundName = col.gameObject.GetComponentInParent<Enemy>().zombieAttackSound;
             col.gameObject.GetComponentInParent<Enemy>().PlaySound(soundName);

@@ -35,5 +35,24 @@ namespace Tests
             Do("wait 2.6");
             Assert.False(Shown(friend));
         }
+
+        [Fact]
+        public void RockOutOfFlashbombsBlindsNoZombie()
+        {
+            PlayerPrefs.SetString("FriendSlot", "Rock");
+            Level(1, 1);
+            Round();
+            SupportCharacter rock = Get<SupportCharacter>("Rock");
+            rock.ammoAmount = 0;
+            // Walking off makes Rock chase its zombie through its throwing range
+            Do("stick 1 0");
+            for (int i = 0; i < 60; i++)
+            {
+                Do("wait 0.1");
+                Assert.False(Player.flashbombActive);
+            }
+            Assert.True(rock.ammoFireTime > 0);
+            Assert.False(Shown("Flashbomb(Clone)"));
+        }
     }
 }
