@@ -20,8 +20,8 @@ public class BoosterController : MonoBehaviour
 
         if (selectBooster >= 0)
         {
-            // With no saved value the stock reads 0, so the holder is hidden.
-            amount = PlayerPrefs.GetInt(string.Format("BOOSTER_{0}_AMOUNT", Configurations.Instance.boosterData[selectBooster].name));
+            // With no saved value the stock is the booster's configured amount, as the shop reads it.
+            amount = PlayerPrefs.GetInt(string.Format("BOOSTER_{0}_AMOUNT", Configurations.Instance.boosterData[selectBooster].name), Configurations.Instance.boosterData[selectBooster].amount);
         }
 
         //CaseNo.1

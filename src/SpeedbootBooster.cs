@@ -30,6 +30,11 @@ public class SpeedbootBooster : MonoBehaviour
     /// </summary>
     public void Speedboots() { // for button function directly
 
+        // No use without stock or while a boost is still running.
+        if (boosterAmount <= 0 || coolDownEffectObject.activeSelf)
+        {
+            return;
+        }
         boosterAmount--;
         AudioManager._instance.PlaySound("Speedboots");
         PlayerPrefs.SetInt(string.Format("BOOSTER_{0}_AMOUNT", Configurations.Instance.boosterData[key].name), boosterAmount);

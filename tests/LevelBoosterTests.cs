@@ -68,6 +68,41 @@ namespace Tests
             Assert.True(Shown("MedKit"));
         }
 
+        [Fact]
+        public void SpeedbootsTappedDuringABoostOrWhenSpentKeepTheirStock()
+        {
+            Booster(0, "Speedboots", 2);
+            Level(1, 1);
+            Round();
+            Do("tap Speedboots SpeedbootBooster.Speedboots", "wait 1", "tap Speedboots SpeedbootBooster.Speedboots");
+            Assert.Equal(1, Pref("BOOSTER_Speedboots_AMOUNT"));
+            Do("wait 9.2");
+            Assert.Equal(0f, Player.boostSpeed);
+            Do("tap Speedboots SpeedbootBooster.Speedboots", "wait 1", "tap Speedboots SpeedbootBooster.Speedboots");
+            Assert.Equal(0, Pref("BOOSTER_Speedboots_AMOUNT"));
+        }
+
+        [Fact]
+        public void AnEquippedBoosterNeverBoughtStartsWithItsConfiguredAmount()
+        {
+            var boots = Configurations.Instance.boosterData[5];
+            try
+            {
+                boots.amount = 2;
+                Configurations.Instance.equipBoosters[0].boosterID = 5;
+                Configurations.Instance.equipBoosters[0].boosterName = "Speedboots";
+                Level(1, 1);
+                Round();
+                Assert.True(Shown("BoosterSlot1") && Shown("Speedboots"));
+                Do("tap Speedboots SpeedbootBooster.Speedboots");
+                Assert.Equal(1, Pref("BOOSTER_Speedboots_AMOUNT"));
+            }
+            finally
+            {
+                boots.amount = 0;
+            }
+        }
+
         [Theory]
         [InlineData("BodyArmor", "BodyArmourBooster.BodyArmour", 10)]
         [InlineData("IronSuit", "IronsuitBooster.IronSuitBooster", 20)]
