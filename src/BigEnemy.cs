@@ -63,7 +63,7 @@ public class BigEnemy : MonoBehaviour
 
     private void InvokeBreathing()
     {
-        if (enemyHealth >= 0)
+        if (enemyHealth > 0)
         {
             PlaySound("ZombieBreathe3");
         }

@@ -55,6 +55,8 @@ public class EnemyCoinPickUp : MonoBehaviour
             Instantiate(effect, transform.position, Quaternion.identity);
             // Coins are saved on every pickup, so a collected coin is stored right away.
             GameManager._instance.SaveCoins();
+            // The collider goes off at once, so a second touch before the destroy adds nothing.
+            GetComponent<Collider2D>().enabled = false;
             Destroy(gameObject);
         }
     }

@@ -410,9 +410,8 @@ public class EnvManager : MonoBehaviour
             randomYPos = Random.Range(minYPos, maxYPos);
             objectSpawnVector = new Vector2(randomXPos, randomYPos);
 
-            // This redraws only once and does not loop, so a TNT box can still land closer than
-            // minDistanceBetweenObjects to the previous object.
-            if (Vector2.Distance(objectSpawnVectorPrevious, objectSpawnVector) < minDistanceBetweenObjects)
+            // This redraws until the gap reaches minDistanceBetweenObjects, as the loops above do.
+            while (Vector2.Distance(objectSpawnVectorPrevious, objectSpawnVector) < minDistanceBetweenObjects)
             {
                 randomXPos = Random.Range(minXPos, maxXPos);
                 randomYPos = Random.Range(minYPos, maxYPos);
