@@ -36,21 +36,23 @@ public class CameraFollow : MonoBehaviour
         {
             moveSpeed = 1;
 
-            // The Y position is clamped to the band -14 to -12.45. targetPos.y only tracks the
-            // player between -14.14 and -11.8, and the final assignment overrides both clamps.
+            // The Y position is clamped to the band -14 to -12.45; targetPos.y tracks the player
+            // inside it and holds the clamp outside it.
             if (target.transform.position.y <= -14f)
             {
                 transform.position = new Vector3(target.transform.position.x * moveSpeed + offsetX, -14f, transform.position.z);
+                targetPos.y = -14f;
             }
 
             if(target.transform.position.y >= -12.45)
             {
                 transform.position = new Vector3(target.transform.position.x * moveSpeed + offsetX, -12.45f, transform.position.z);
+                targetPos.y = -12.45f;
             }
 
-            if (target.transform.position.y <= -11.8f)
+            if (target.transform.position.y < -12.45f)
             {
-                if(target.transform.position.y > -14.14f)
+                if(target.transform.position.y > -14f)
                 {
                     targetPos.y = target.transform.position.y;
                 }                

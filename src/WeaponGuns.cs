@@ -82,12 +82,12 @@ public class WeaponGuns : MonoBehaviour
             }
         }
 
+        // totalEquipableGuns is static, so it is counted afresh each time Start runs.
+        totalEquipableGuns = 0;
         for (int i=0; i<gunIds.Length; i++)
 		{
 			if (gunIds[i] >= 0)
 			{
-				// totalEquipableGuns is static and only ever added to here, so it keeps growing
-				// each time Start runs.
 				totalEquipableGuns++;
 			}
 		}
