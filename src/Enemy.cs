@@ -286,9 +286,7 @@ public class Enemy : MonoBehaviour
 
     void InvokeBreathing()
     {
-        // The health check uses >= 0, so an enemy at exactly 0 health still breathes until it is
-        // deactivated.
-        if (enemyHealth >= 0)
+        if (enemyHealth > 0)
             PlaySound(breatheSound);
     }
 
