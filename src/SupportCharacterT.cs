@@ -236,7 +236,7 @@ public class SupportCharacterT : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D col)
     {
-       if(col.gameObject.tag == "EnemyAttack")
+       if(col.gameObject.tag == "EnemyAttack" && health > 0)
         {
             string zombieAttackSound = col.GetComponentInParent<Enemy>().zombieAttackSound;
             col.gameObject.GetComponentInParent<Enemy>().PlaySound(zombieAttackSound);
