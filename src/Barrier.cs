@@ -78,8 +78,8 @@ public class Barrier : MonoBehaviour
         {
             // The attack collider is a child of the zombie, so its Enemy is looked up on the
             // parents.
-            string name = col.gameObject.GetComponentInParent<Enemy>().zombieAttackSound;
-            col.gameObject.GetComponentInParent<Enemy>().PlaySound(name);
+            string attackSound = col.gameObject.GetComponentInParent<Enemy>().zombieAttackSound;
+            col.gameObject.GetComponentInParent<Enemy>().PlaySound(attackSound);
             hpBar.gameObject.SetActive(true);
             hp -= 5f;
             animator.SetTrigger("Hit");

@@ -151,9 +151,9 @@ public class BigEnemy : MonoBehaviour
                     transform.localScale = localScale;
                     //CANVAS
 
-                    Vector2 _localScale = canvas.transform.localScale;
-                    _localScale.x *= -1;
-                    canvas.transform.localScale = _localScale;
+                    Vector2 canvasScale = canvas.transform.localScale;
+                    canvasScale.x *= -1;
+                    canvas.transform.localScale = canvasScale;
                 }
                 else if (player.transform.position.x < transform.position.x && facingRight)
                 {
@@ -162,9 +162,9 @@ public class BigEnemy : MonoBehaviour
                     localScale.x *= -1;
                     transform.localScale = localScale;
 
-                    Vector2 _localScale = canvas.transform.localScale;
-                    _localScale.x *= -1;
-                    canvas.transform.localScale = _localScale;
+                    Vector2 canvasScale = canvas.transform.localScale;
+                    canvasScale.x *= -1;
+                    canvas.transform.localScale = canvasScale;
                 }
 
 

@@ -29,14 +29,14 @@ public class BigZombieSpawner : MonoBehaviour
     {
         // The integer range excludes the top value, so only the first two spawn points are ever
         // used.
-        int spawnPoint = Random.Range(0, 2);
-        Vector2 finalSpawnPoint = spawnPoints[spawnPoint].position;
+        int spawnPointIndex = Random.Range(0, 2);
+        Vector2 finalSpawnPoint = spawnPoints[spawnPointIndex].position;
         GameObject bigZombie = GameObject.FindGameObjectWithTag("BigZombie");
         // A new one spawns only while no object tagged BigZombie exists, so at most one is alive
         // at a time.
         if (!bigZombie && bigZombiesSpawned<bigZombiesToBeSpawned)
         {
-            GameObject temp = Instantiate(bigZombiePrefab, finalSpawnPoint, Quaternion.identity);
+            Instantiate(bigZombiePrefab, finalSpawnPoint, Quaternion.identity);
             bigZombiesSpawned++;
         }
     }

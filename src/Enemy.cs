@@ -394,14 +394,14 @@ public class Enemy : MonoBehaviour
     }
 
     /// <summary>
-    /// Throws if no object is tagged Barrier, because Range(0, 0) returns 0 and clones[0] is out of
+    /// Throws if no object is tagged Barrier, because Range(0, 0) returns 0 and barriers[0] is out of
     /// bounds.
     /// </summary>
     void FindBarrier()
     {
-        var clones = GameObject.FindGameObjectsWithTag("Barrier");
-        int rdm = Random.Range(0, clones.Length);
-        targetBarrier = clones[rdm];
+        var barriers = GameObject.FindGameObjectsWithTag("Barrier");
+        int barrierIndex = Random.Range(0, barriers.Length);
+        targetBarrier = barriers[barrierIndex];
 
 
     }

@@ -20,9 +20,9 @@ public class Flashbomb : MonoBehaviour
 	public void Flash()
 	{
 		blindflashAnimator.SetTrigger("Flash");
-		GameObject flashbombMissionEffect = Instantiate(flashbombEffectPrefab, flashbombEffectPosition.position, Quaternion.identity);
+		GameObject flashbombEffect = Instantiate(flashbombEffectPrefab, flashbombEffectPosition.position, Quaternion.identity);
 		// The effect is removed at 2.3 s and this bomb at 2.5 s, so the effect goes first.
-		Destroy(flashbombMissionEffect, 2.3f);
+		Destroy(flashbombEffect, 2.3f);
 		Destroy(this.gameObject, 2.5f);
 	}
 }

@@ -172,9 +172,9 @@ public class GameManager : MonoBehaviour
         if (Configurations.Instance.worldData[LevelManager.worldId].levelData[LevelManager.levelId].levelMissions
             .mainMission != MissionType.ProtectChopper)
         {
-            foreach (var parts in playerParts)
+            foreach (var part in playerParts)
             {
-                parts.SetActive(false);
+                part.SetActive(false);
             }
         }
     }
@@ -244,7 +244,6 @@ public class GameManager : MonoBehaviour
                 if (!cameraTargetToCarChangedOnce)
                 {
                     Vector3 position = carObj.transform.position;
-                    Vector3 velo = carObj.transform.position;
                     position.z = -10;
                     // The camera is placed 5 units ahead of the car on x, at a fixed y of -12, and
                     // at z of -10 so it stays in front of the 2D scene.
@@ -307,14 +306,14 @@ public class GameManager : MonoBehaviour
         PlayerPrefs.SetInt("PlayerKills", playerKills);
     }
 
-    public IEnumerator MoveToPosition(Transform obj, Vector3 targetPos, float delay = 1.5f)
+    public IEnumerator MoveToPosition(Transform obj, Vector3 targetPos, float duration = 1.5f)
     {
         yield return new WaitForSeconds(1);
 
         float elapsedTime = 0;
-        while (elapsedTime < delay)
+        while (elapsedTime < duration)
         {
-            obj.position = Vector3.Lerp(obj.position, targetPos, (elapsedTime / delay));
+            obj.position = Vector3.Lerp(obj.position, targetPos, (elapsedTime / duration));
             elapsedTime += Time.deltaTime;
             yield return null;
         }
@@ -324,7 +323,7 @@ public class GameManager : MonoBehaviour
         cameraFollow.enabled = true;
     }
 
-    public IEnumerator MoveToPositionPlayer(Transform obj, Vector3 targetPos, float delay = 1)
+    public IEnumerator MoveToPositionPlayer(Transform obj, Vector3 targetPos, float duration = 1)
     {
         // The flag is set before the first yield so that the Stop branch in Update cannot start
         // this coroutine a second time.
@@ -339,12 +338,12 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSeconds(1);
 
         float elapsedTime = 0;
-        while (elapsedTime < delay)
+        while (elapsedTime < duration)
         {
             // This lerps from the current position toward the target, so the move eases out. The
             // position is set exactly to the target after the loop, because the lerp factor never
             // reaches 1 inside the loop.
-            obj.position = Vector3.Lerp(obj.position, targetPos, (elapsedTime / delay));
+            obj.position = Vector3.Lerp(obj.position, targetPos, (elapsedTime / duration));
             elapsedTime += Time.deltaTime;
             yield return null;
         }
@@ -358,7 +357,7 @@ public class GameManager : MonoBehaviour
         Debug.Log("reached");
     }
 
-    public IEnumerator MoveToPositionCar(Transform obj, Vector3 targetPos, float delay = 1)
+    public IEnumerator MoveToPositionCar(Transform obj, Vector3 targetPos, float duration = 1)
     {
         car.carMoveSpeed = 0;
 
@@ -368,9 +367,9 @@ public class GameManager : MonoBehaviour
         cameraFollow.enabled = false;
         yield return new WaitForSeconds(1);
         float elapsedTime = 0;
-        while (elapsedTime < delay)
+        while (elapsedTime < duration)
         {
-            obj.position = Vector3.Lerp(obj.position, targetPos, (elapsedTime / delay));
+            obj.position = Vector3.Lerp(obj.position, targetPos, (elapsedTime / duration));
             elapsedTime += Time.deltaTime;
             yield return null;
         }
@@ -683,9 +682,9 @@ public class GameManager : MonoBehaviour
 
         if (!PlayerPrefs.HasKey(key))
         {
-            int missionStars = PlayerPrefs.GetInt("TotalStars");
-            missionStars++;
-            PlayerPrefs.SetInt("TotalStars", missionStars);
+            int totalStars = PlayerPrefs.GetInt("TotalStars");
+            totalStars++;
+            PlayerPrefs.SetInt("TotalStars", totalStars);
         }
 
         if (!PlayerPrefz.GetBool(key, false))
@@ -702,9 +701,9 @@ public class GameManager : MonoBehaviour
 
         if (!PlayerPrefs.HasKey(key))
         {
-            int missionStars = PlayerPrefs.GetInt("TotalStars");
-            missionStars++;
-            PlayerPrefs.SetInt("TotalStars", missionStars);
+            int totalStars = PlayerPrefs.GetInt("TotalStars");
+            totalStars++;
+            PlayerPrefs.SetInt("TotalStars", totalStars);
         }
         if (!PlayerPrefz.GetBool(key, false))
         {
@@ -728,9 +727,9 @@ public class GameManager : MonoBehaviour
         // not add stars again, because the key is written right after this.
         if (!PlayerPrefs.HasKey(key))
         {
-            int missionStars = PlayerPrefs.GetInt("TotalStars");
-            missionStars++;
-            PlayerPrefs.SetInt("TotalStars", missionStars);
+            int totalStars = PlayerPrefs.GetInt("TotalStars");
+            totalStars++;
+            PlayerPrefs.SetInt("TotalStars", totalStars);
         }
 
         PlayerPrefz.SetBool(key, true);
@@ -1082,11 +1081,11 @@ public class GameManager : MonoBehaviour
             playerLevel++;
             if (!effectAdded)
             {
-                var clonze = Instantiate(levelUpEffect,
+                var clone = Instantiate(levelUpEffect,
                     GameObject.FindGameObjectWithTag("Player").transform.position + new Vector3(0, 1, 0),
                     Quaternion.identity);
                 effectAdded = true;
-                Destroy(clonze, 2.5f);
+                Destroy(clone, 2.5f);
             }
 
             // The requirement doubles and is not reset. For example, with the first-level value of

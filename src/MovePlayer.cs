@@ -8,8 +8,8 @@ public class MovePlayer : MonoBehaviour
     void Update()
     {
         // Joystick axes are scaled by a fixed speed of 10 units per second.
-        Vector3 position = new Vector3(joystick.Horizontal(), joystick.Vertical(), 0);
-        Debug.LogWarning(position);
-        transform.position = transform.position + (position * 10 * Time.deltaTime);
+        Vector3 direction = new Vector3(joystick.Horizontal(), joystick.Vertical(), 0);
+        Debug.LogWarning(direction);
+        transform.position = transform.position + (direction * 10 * Time.deltaTime);
     }
 }

@@ -29,9 +29,8 @@ public class NewObjectPoolerScript : MonoBehaviour
         pooledObjects = new List<GameObject>();
         for (int i = 0; i < pooledAmount; i++)
         {
-            int random = 0;
             // Each starting slot picks one of the three prefabs with equal odds.
-            random = Random.Range(0, 3);
+            int random = Random.Range(0, 3);
             switch (random)
             {
                 case 0:

@@ -77,11 +77,11 @@ public class Player : MonoBehaviour
     /// </summary>
     void MovePlayer()
     {
-        Vector3 position = new Vector3(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"), 0);
+        Vector3 direction = new Vector3(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"), 0);
 
         isWalking = Input.GetAxis("Horizontal") != 0 || Input.GetAxis("Vertical") != 0;
 
-        transform.position += position * Time.deltaTime * moveSpeed;
+        transform.position += direction * Time.deltaTime * moveSpeed;
 
         animator.SetBool("Walk", isWalking);
     }

@@ -719,13 +719,13 @@ public class PlayerController : MonoBehaviour
             }
     }
     public GameObject meleSelect, gunSelect;
-    public void SetAttack(bool id)
+    public void SetAttack(bool mele)
     {
         // GunHold is cleared before the weapon switch, so that the gun pose does not carry over.
         playerAnimator.SetBool("GunHold",false);
         
-        MeleSelected = id; 
-        if(meleSelect != null && id){
+        MeleSelected = mele; 
+        if(meleSelect != null && mele){
             Attack1();
         }
     }
@@ -1489,9 +1489,9 @@ public class PlayerController : MonoBehaviour
 
             // Pickups are capped by the saved count. Once 12 chips are stored, further pickups
             // play the sound but add nothing.
-            int newchips = PlayerPrefs.GetInt("FreeSpins");
+            int savedChips = PlayerPrefs.GetInt("FreeSpins");
 
-            if(newchips<12)
+            if(savedChips<12)
             {
                 casinoChips++;  
                 PlayerPrefs.SetInt("FreeSpins", casinoChips);   

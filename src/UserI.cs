@@ -13,7 +13,7 @@ public class UserI : MonoBehaviour
     public Text playerHP;
     public Text bulletText;
     PlayerController player;
-    Timer time;
+    Timer levelTimer;
     public Text coins;
     public Text timerSeconds;
     public Text timerMinutes;
@@ -32,7 +32,7 @@ public class UserI : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        time = FindObjectOfType<Timer>();
+        levelTimer = FindObjectOfType<Timer>();
         player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
         // The bar's range is fixed from the health at start, so this value is taken as the
         // full-health maximum.
@@ -188,7 +188,7 @@ public class UserI : MonoBehaviour
     void DisplayTime()
     {
         float minutes, seconds;
-        TimeSpan t = TimeSpan.FromSeconds(time.timer);
+        TimeSpan t = TimeSpan.FromSeconds(levelTimer.timer);
 
         minutes = t.Minutes;
         seconds = t.Seconds;
