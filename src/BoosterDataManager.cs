@@ -85,7 +85,6 @@ public class BoosterDataManager : MonoBehaviour
         int id = boosterItem.id;
         // Local copies of the balance; the new value is saved to PlayerPrefs, which PlayerData
         // reads on every call, so the next purchase starts from it.
-        int payForm = 0;
         int playerCash = 0;
         int playerCoins = 0;
         int cost = Configurations.Instance.boosterData[id].cost;

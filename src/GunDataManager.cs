@@ -387,7 +387,7 @@ public class GunDataManager : MonoBehaviour
         {
             _upgradeLevel = 1;
             currentWeapon._upgradeLevel = 1;
-            TestWeaponManager.Instance.currentGunSlot._isActive = 1;
+            TestWeaponManager.Instance.currentGunSlot._upgradeLevel = 1;
             PlayerPrefs.SetInt(
                 string.Format("GUN_{0}_UPGRADE_LEVEL", Configurations.Instance.gunData[currentWeapon.id].name), 1);
         }
@@ -396,7 +396,7 @@ public class GunDataManager : MonoBehaviour
         {
             _upgradeLevel = 2;
             currentWeapon._upgradeLevel = 2;
-            TestWeaponManager.Instance.currentGunSlot._isActive = 2;
+            TestWeaponManager.Instance.currentGunSlot._upgradeLevel = 2;
             PlayerPrefs.SetInt(
                 string.Format("GUN_{0}_UPGRADE_LEVEL", Configurations.Instance.gunData[currentWeapon.id].name), 2);
         }
@@ -406,7 +406,7 @@ public class GunDataManager : MonoBehaviour
         {
             _upgradeLevel = 3;
             currentWeapon._upgradeLevel = 3;
-            TestWeaponManager.Instance.currentGunSlot._isActive = 3;
+            TestWeaponManager.Instance.currentGunSlot._upgradeLevel = 3;
             currentWeapon.isMaxed = true;
             upgradePanelCostAmount.gameObject.SetActive(false);
             upgradePanelCostImage.gameObject.SetActive(false);
@@ -422,7 +422,7 @@ public class GunDataManager : MonoBehaviour
     /// </summary>
     public void SelectWeapon(WeaponItem weaponItem)
     {
-        var weaponItems = GetComponentsInChildren<WeaponItem>();
+        var enabledItems = GetComponentsInChildren<WeaponItem>();
         weaponItem._isActive = true;
         weaponItem.activeOnSlot = string.Format("WEAPON_SLOT_{0}", TestWeaponManager.Instance.currentGunSlot.id);
         //save active gun
@@ -452,7 +452,7 @@ public class GunDataManager : MonoBehaviour
             PlayerPrefs.SetInt("FIRST_GUN_CHANGED", 1);
         }
         
-        foreach (var item in weaponItems)
+        foreach (var item in enabledItems)
         {
             if (item.id != weaponItem.id)
             {
@@ -469,7 +469,7 @@ public class GunDataManager : MonoBehaviour
         //show selected weapon on the slot ui element
         TestWeaponManager.Instance.currentGunSlot.gunSlotImage.sprite = Configurations.Instance.gunData[weaponItem.id].gunImage;
         // The slot's stars follow the gun's saved upgrade level.
-        TestWeaponManager.Instance.currentGunSlot._isActive = weaponItem._upgradeLevel;
+        TestWeaponManager.Instance.currentGunSlot._upgradeLevel = weaponItem._upgradeLevel;
         TestWeaponManager.Instance.currentGunSlot.gunSlot.SetActive(true);
     }
 
@@ -494,7 +494,7 @@ public class GunDataManager : MonoBehaviour
 
             //clear the slot ui element
             TestWeaponManager.Instance.currentGunSlot.gunSlotImage.sprite = null;
-            TestWeaponManager.Instance.currentGunSlot._isActive = 0;
+            TestWeaponManager.Instance.currentGunSlot._upgradeLevel = 0;
             TestWeaponManager.Instance.currentGunSlot.gunSlot.SetActive(false);
         }
     }

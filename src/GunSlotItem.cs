@@ -12,37 +12,37 @@ public class GunSlotItem : MonoBehaviour
     public Sprite[] spritesSP;
     public int id;
 
-    private int isActive;
+    private int upgradeLevel;
     
     /// <summary>
     /// 0 or less shows no filled stars, 1 to 3 fill that many; values above 3 leave the sprites
     /// unchanged.
     /// </summary>
-    public int _isActive
+    public int _upgradeLevel
     {
-        get { return isActive; }
+        get { return upgradeLevel; }
         set
         {
-            isActive = value;
-            if (isActive < 1)
+            upgradeLevel = value;
+            if (upgradeLevel < 1)
             {
                 gunSlotStars[0].sprite = spritesSP[0];
                 gunSlotStars[1].sprite = spritesSP[0];
                 gunSlotStars[2].sprite = spritesSP[0];
             }
-            else if (isActive == 1)
+            else if (upgradeLevel == 1)
             {
                 gunSlotStars[0].sprite = spritesSP[1];
                 gunSlotStars[1].sprite = spritesSP[0];
                 gunSlotStars[2].sprite = spritesSP[0];
             }
-            else if (isActive == 2)
+            else if (upgradeLevel == 2)
             {
                 gunSlotStars[0].sprite = spritesSP[1];
                 gunSlotStars[1].sprite = spritesSP[1];
                 gunSlotStars[2].sprite = spritesSP[0];
             }
-            else if (isActive == 3)
+            else if (upgradeLevel == 3)
             {
                 gunSlotStars[0].sprite = spritesSP[1];
                 gunSlotStars[1].sprite = spritesSP[1];

@@ -49,11 +49,10 @@ public class IAPManager : MonoBehaviour
 
     public void AddCoins(string id)
     {
-        string _id = id;
         foreach (var item in iapItems)
         {
             // Every matching id is credited; duplicate ids would credit more than once.
-            if (item.id == _id)
+            if (item.id == id)
             {
                 int playerCoins = PlayerPrefs.GetInt("PlayerCoins");
                 playerCoins += item.coins;
@@ -67,10 +66,9 @@ public class IAPManager : MonoBehaviour
 
     public void AddCash(string id)
     {
-        string _id = id;
         foreach (var item in iapItems)
         {
-            if (item.id == _id)
+            if (item.id == id)
             {
                 int playerCash = PlayerPrefs.GetInt("PlayerCash");
                 // Cash packs reuse the coins field as their amount.

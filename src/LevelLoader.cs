@@ -25,10 +25,10 @@ public class LevelLoader : MonoBehaviour {
         {
             QualitySettings.SetQualityLevel(0);
         }
-        StartCoroutine(LoadSceneAysnc());
+        StartCoroutine(LoadSceneAsync());
     }
 
-    IEnumerator LoadSceneAysnc()
+    IEnumerator LoadSceneAsync()
     {
         AsyncOperation operation = SceneManager.LoadSceneAsync("MainMenu");
 

@@ -99,14 +99,14 @@ public class LevelManager : MonoBehaviour {
             // the same world.
             currLevel.lockActiveState.SetActive(true);
         }
-        foreach (LevelItem lvlItms in levelItems)
+        foreach (LevelItem levelItem in levelItems)
         {
-            if (lvlItms.worldId == worldId)
+            if (levelItem.worldId == worldId)
             {
-                if(lvlItms.id != levelId)
+                if(levelItem.id != levelId)
                 {
-                    lvlItms.activeState.SetActive(false);
-                    lvlItms.lockActiveState.SetActive(false);
+                    levelItem.activeState.SetActive(false);
+                    levelItem.lockActiveState.SetActive(false);
                 }
             }
         }

@@ -85,18 +85,18 @@ public class LuckySlots : MonoBehaviour
         {
             quitButton.GetComponent<Image>().raycastTarget = false;
             prizelistButton.GetComponent<Image>().raycastTarget = false;
-            foreach(Image i in topbarImages)
+            foreach(Image image in topbarImages)
             {
-                    i.raycastTarget = false;
+                    image.raycastTarget = false;
             }
         }
         else
         {
             quitButton.GetComponent<Image>().raycastTarget = true;
             prizelistButton.GetComponent<Image>().raycastTarget = true;
-            foreach (Image i in topbarImages)
+            foreach (Image image in topbarImages)
             {
-                i.raycastTarget = true;
+                image.raycastTarget = true;
             }
         }
 
@@ -121,8 +121,7 @@ public class LuckySlots : MonoBehaviour
         // coroutine ends.
         if (spinning == false)
         {
-            // The check reads the token count from PlayerData, but the decrement is written only
-            // to the FreeSpins pref.
+            // PlayerData reads the token count from the FreeSpins pref that the spin decrements.
             if (PlayerData.Instance.freeSpinsTokens > 0)
             {
                 StartCoroutine("StartSpin");
@@ -273,26 +272,26 @@ public class LuckySlots : MonoBehaviour
         // Tags 0–3. If no entry matches, the payout is 0 and no image is set.
         int cashTag = Random.Range(0, 4);
         int cashAmount = 0;
-        Sprite cashImage = null;
+        Sprite prizeImage = null;
 
         foreach (CashPrizeData data in cashPrizes)
         {
             if (data.tag == cashTag)
             {
                 cashAmount = data.amount;
-                cashImage = data.image;
+                prizeImage = data.image;
             }
         }
 
-        // Only the pref is written here. PlayerData.playerCash is not changed in this method.
+        // Saved to the pref, which PlayerData.playerCash reads on every call.
         int currentCash = PlayerData.Instance.playerCash + cashAmount;
         PlayerPrefs.SetInt("PlayerCash", currentCash);
 
         youwonText.text = "You won ";
         amountText.text = cashAmount.ToString();
         amountText.gameObject.SetActive(true);
-        imageDisplay.sprite = cashImage;
-        imageLogo.sprite = this.cashImage;
+        imageDisplay.sprite = prizeImage;
+        imageLogo.sprite = cashImage;
         imageLogo.gameObject.SetActive(true);
         freeSpinWinText.SetActive(false);
         winDialog.SetActive(true);
@@ -321,7 +320,7 @@ public class LuckySlots : MonoBehaviour
 
         }
         int currentGold = PlayerData.Instance.playerCoins + goldAmount;
-        // Like cash, only the pref is updated.
+        // Like cash, saved to the pref that PlayerData.playerCoins reads.
         PlayerPrefs.SetInt("PlayerCoins", currentGold);
 
         youwonText.text = "You won ";

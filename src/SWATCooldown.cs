@@ -57,7 +57,7 @@ public class SWATCooldown : MonoBehaviour
     {
         rocketLaunchTime = Time.time + fireRate;
         // Rockets spawn at a random launch point, tilted -30 degrees.
-        GameObject rocket = Instantiate(rocketPrefab, launchPoints[Random.Range(0, launchPoints.Length)].position, Quaternion.Euler(0, 0, -30));
+        Instantiate(rocketPrefab, launchPoints[Random.Range(0, launchPoints.Length)].position, Quaternion.Euler(0, 0, -30));
     }
 
 }

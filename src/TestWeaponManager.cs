@@ -63,22 +63,21 @@ public class TestWeaponManager : MonoBehaviour
         if (slot1 >= 0)
         {
             gunSlotItems[0].gunSlotImage.sprite = Configurations.Instance.gunData[slot1].gunImage;
-            // The upgrade level read here is stored in _isActive.
-            gunSlotItems[0]._isActive = PlayerPrefs.GetInt(string.Format("GUN_{0}_UPGRADE_LEVEL", slot1GunName));
+            gunSlotItems[0]._upgradeLevel = PlayerPrefs.GetInt(string.Format("GUN_{0}_UPGRADE_LEVEL", slot1GunName));
             gunSlotItems[0].gunSlot.SetActive(true);
         }
 
         if (slot2 >= 0)
         {
             gunSlotItems[1].gunSlotImage.sprite = Configurations.Instance.gunData[slot2].gunImage;
-            gunSlotItems[1]._isActive = PlayerPrefs.GetInt(string.Format("GUN_{0}_UPGRADE_LEVEL", slot2GunName));
+            gunSlotItems[1]._upgradeLevel = PlayerPrefs.GetInt(string.Format("GUN_{0}_UPGRADE_LEVEL", slot2GunName));
             gunSlotItems[1].gunSlot.SetActive(true);
         }
 
         if (slot3 >= 0)
         {
             gunSlotItems[2].gunSlotImage.sprite = Configurations.Instance.gunData[slot3].gunImage;
-            gunSlotItems[2]._isActive = PlayerPrefs.GetInt(string.Format("GUN_{0}_UPGRADE_LEVEL", slot3GunName));
+            gunSlotItems[2]._upgradeLevel = PlayerPrefs.GetInt(string.Format("GUN_{0}_UPGRADE_LEVEL", slot3GunName));
             gunSlotItems[2].gunSlot.SetActive(true);
         }
     }

@@ -16,14 +16,14 @@ public class WeaponData
     public int upgradeCost;
     public bool unlocked;
 
-    public WeaponData(float damageInt, float damageToIncreaseInt, int clipInt, int clipToIncreaseInt, int upgradeLevelInt, int upgradeCostInt, bool unlockedBool)
+    public WeaponData(float damageFloat, float damageToIncreaseFloat, int clipInt, int clipToIncreaseInt, int upgradeLevelInt, int upgradeCostInt, bool unlockedBool)
     {
-        damage = damageInt;
+        damage = damageFloat;
         clip = clipInt;
         upgradeLevel = upgradeLevelInt;
         upgradeCost = upgradeCostInt;
         unlocked = unlockedBool;
-        damageToIncrease = damageToIncreaseInt;
+        damageToIncrease = damageToIncreaseFloat;
         clipToIncrease = clipToIncreaseInt;
     }
 }

@@ -142,7 +142,7 @@ public class WeaponItem : MonoBehaviour
     }
 
     //our display method
-    public void ShowWeaponDetails(int id, string gunName, int damage, int maxDamage, int damageToIncrease,int clip, int maxClip, int clipToIncrease, int upgradeCost, int unlockCost, Sprite costImage, Sprite gunImage,int upgradeLevel,bool isunlocked, bool _isMaxed,bool isActive,string activeOnSlot)
+    public void ShowWeaponDetails(int id, string gunName, int damage, int maxDamage, int damageToIncrease,int clip, int maxClip, int clipToIncrease, int upgradeCost, int unlockCost, Sprite costImage, Sprite gunImage,int level,bool unlocked, bool maxed,bool active,string activeOnSlot)
     {
         this.id = id;
         this.gunName.text = gunName;
@@ -155,9 +155,9 @@ public class WeaponItem : MonoBehaviour
         this.maxClip = maxClip;
         this.clipToIncrease = clipToIncrease;
         this.upgradeCost = upgradeCost;
-        _upgradeLevel = upgradeLevel;
+        _upgradeLevel = level;
         this.activeOnSlot = activeOnSlot;
-        _isActive = isActive;
+        _isActive = active;
         damageSlider.maxValue = maxDamage;
         damageSlider.value = this.damage;
         clipSlider.maxValue = maxClip;
@@ -165,8 +165,8 @@ public class WeaponItem : MonoBehaviour
         this.upgradeCost = upgradeCost;
         this.unlockCost = unlockCost;
         // Set after the costs so the property shows the correct price.
-        isUnlocked = isunlocked;
-        isMaxed = _isMaxed;
+        isUnlocked = unlocked;
+        isMaxed = maxed;
     }
 
     public void UpgradeWeaponButtonClick()
