@@ -41,8 +41,7 @@ namespace Example
             GameObject shell = Prefab("BulletShell", null, s => Add<BulletShellAnimController>(s).bulletShellAnim = Add<Animator>(s));
             GameObject grenade = Prefab("Grenade", null, g =>
             {
-                var script = Add<Grenade>(g);
-                script.blastEffect = blast;
+                Add<Grenade>(g).blastEffect = blast;
                 Add<Animator>(g).AddEvent(null, 1.6f, "Blast");
             });
             GameObject flashbomb = Prefab("Flashbomb", null, f =>
@@ -339,8 +338,7 @@ namespace Example
             env.minYPos = -18;
             env.maxYPos = -12;
             env.minDistanceBetweenObjects = 3;
-            var coins = At(Obj("CoinSpawner"), 0, -15);
-            var coinSpawner = Add<CoinSpawner>(coins);
+            var coinSpawner = Add<CoinSpawner>(At(Obj("CoinSpawner"), 0, -15));
             coinSpawner.coinPrefab = coin;
             coinSpawner.minDistanceBetweenCoins = 3;
             Make<Weather>("Weather").weatherGameObject = Obj("Rain", null, false);
@@ -475,33 +473,33 @@ namespace Example
             armourCooldown.cooldownEffect = armourCooldown.GetComponent<Image>();
 
             GameObject medKit = controller.boosters[3];
-            var health = Add<HealthBooster>(medKit);
-            health.key = 3;
-            health.holder = medKit;
-            health.coolDownTime = 10;
-            health.coolDownEffectObject = Obj("MedKitCooldown", medKit, false);
-            health.healthRestoreEffect = Obj("HealEffect", medKit, false);
+            var healthBooster = Add<HealthBooster>(medKit);
+            healthBooster.key = 3;
+            healthBooster.holder = medKit;
+            healthBooster.coolDownTime = 10;
+            healthBooster.coolDownEffectObject = Obj("MedKitCooldown", medKit, false);
+            healthBooster.healthRestoreEffect = Obj("HealEffect", medKit, false);
 
             GameObject hat = controller.boosters[4];
             hat.tag = "IntHatExp";
-            var exp = Add<ExpMultipierBooster>(hat);
-            exp.key = 4;
-            exp.expMultiplier = 2;
-            exp.cooldownTime = 20;
-            exp.cooldownEffectGameObject = Cooldown(hat);
-            var expCooldown = Add<ExpBoosterCooldown>(exp.cooldownEffectGameObject);
-            expCooldown.booster = exp;
+            var expBooster = Add<ExpMultipierBooster>(hat);
+            expBooster.key = 4;
+            expBooster.expMultiplier = 2;
+            expBooster.cooldownTime = 20;
+            expBooster.cooldownEffectGameObject = Cooldown(hat);
+            var expCooldown = Add<ExpBoosterCooldown>(expBooster.cooldownEffectGameObject);
+            expCooldown.booster = expBooster;
             expCooldown.holder = hat;
             expCooldown.cooldownEffect = expCooldown.GetComponent<Image>();
 
             GameObject boots = controller.boosters[5];
-            var speed = Add<SpeedbootBooster>(boots);
-            speed.key = 5;
-            speed.speed = 2;
-            speed.coolDownTime = 10;
-            speed.coolDownEffectObject = Cooldown(boots);
-            var speedCooldown = Add<SpeedbootCooldown>(speed.coolDownEffectObject);
-            speedCooldown.booster = speed;
+            var speedBooster = Add<SpeedbootBooster>(boots);
+            speedBooster.key = 5;
+            speedBooster.speed = 2;
+            speedBooster.coolDownTime = 10;
+            speedBooster.coolDownEffectObject = Cooldown(boots);
+            var speedCooldown = Add<SpeedbootCooldown>(speedBooster.coolDownEffectObject);
+            speedCooldown.booster = speedBooster;
             speedCooldown.holder = boots;
             speedCooldown.cooldownEffect = speedCooldown.GetComponent<Image>();
 

@@ -68,9 +68,9 @@ namespace Tests
             Assert.Equal(mission3, Saved(key + 2));
         }
 
-        private void PlayToTheGoal(int level)
+        private void PlayToTheGoal(int worldAndLevel)
         {
-            switch (level)
+            switch (worldAndLevel)
             {
                 case 12:
                     // Five zombies down with the bat, but the M3 left unused

@@ -179,7 +179,7 @@ namespace UnityEngine
             }
         }
 
-        internal static List<Behaviour> OnIn(GameObject go)
+        internal static List<Behaviour> EnabledBehavioursIn(GameObject go)
         {
             var on = new List<Behaviour>();
             foreach (Component c in go.GetComponentsInChildren<Component>())
@@ -212,15 +212,15 @@ namespace UnityEngine
             }
         }
 
-        internal static MethodInfo Find(Type type, string name, int parameters)
+        internal static MethodInfo Find(Type type, string name, int parameterCount)
         {
-            string key = type.FullName + ":" + name + ":" + parameters;
+            string key = type.FullName + ":" + name + ":" + parameterCount;
             if (!methods.TryGetValue(key, out MethodInfo found))
             {
                 for (Type t = type; t != null && found == null; t = t.BaseType)
                 {
                     found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == parameters);
+                        .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == parameterCount);
                 }
                 methods[key] = found;
             }
@@ -381,13 +381,13 @@ namespace UnityEngine
             return copy;
         }
 
-        internal static void Destroy(Object obj, float t)
+        internal static void Destroy(Object obj, float delay)
         {
             if (!obj)
             {
                 return;
             }
-            doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+            doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
         }
 
         internal static void DestroyNow(Object obj)
@@ -410,7 +410,7 @@ namespace UnityEngine
             }
             if (go.live && go.activeInHierarchy)
             {
-                Disable(OnIn(go));
+                Disable(EnabledBehavioursIn(go));
             }
             MarkDestroyed(go);
             if (go.transform.parent != null)

@@ -12,10 +12,6 @@ namespace UnityEngine
         internal bool kept;
         private bool active = true;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -58,7 +54,7 @@ namespace UnityEngine
             }
             if (!value)
             {
-                List<Behaviour> on = live && activeInHierarchy ? Engine.OnIn(this) : null;
+                List<Behaviour> on = live && activeInHierarchy ? Engine.EnabledBehavioursIn(this) : null;
                 active = false;
                 Engine.Disable(on);
             }
